@@ -15,6 +15,7 @@ public class CivillianController : MonoBehaviour {
 		// delayTime becomes a random value between 20 and its inspector value. For example, 60
 		// gives 20 to 60.
 		delayTime = Random.Range (20f, delayTime);
+		StartCoroutine (PlaySoundEffect (new WaitForSeconds (delayTime)));
 	}
 
 	IEnumerator PlaySoundEffect(WaitForSeconds delay){

@@ -40,6 +40,8 @@ public class TruckController : MonoBehaviour
 
     public void StopTruckForSpecificTime(float delay) {
 
+        StopWheelMovement();
+        StartCoroutine(TruckStartAgain(delay));
         this.transform.parent.parent.GetComponent<EnemyActivationController2>().enabled = true;
     }
 
