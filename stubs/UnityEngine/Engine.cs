@@ -70,8 +70,6 @@ namespace UnityEngine
         {
             inFrame = true;
             frame++;
-            Time.unscaledDeltaTime = unscaledSeconds;
-            Time.deltaTime = unscaledSeconds * Time.timeScale;
             clock += (double)unscaledSeconds * Time.timeScale;
             held = queued;
             queued = new HashSet<KeyCode>();
@@ -102,7 +100,6 @@ namespace UnityEngine
                 {
                     AsyncOperation op = pendingAsync;
                     Load(op.scene);
-                    op.isDone = true;
                 }
             }
             finally
@@ -121,8 +118,6 @@ namespace UnityEngine
             queued.Clear();
             held.Clear();
             Time.timeScale = 1f;
-            Time.deltaTime = 0f;
-            Time.unscaledDeltaTime = 0f;
             clock = 0;
             frame = 0;
             building = false;

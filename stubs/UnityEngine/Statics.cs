@@ -8,12 +8,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale { get; set; } = 1f;
-
-        public static float deltaTime { get; internal set; }
-
-        public static float unscaledDeltaTime { get; internal set; }
-
-        public static float time => (float)Engine.clock;
     }
 
     public static class Input
@@ -27,14 +21,10 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
         public static float GetFloat(string key, float defaultValue) => values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static void SetFloat(string key, float value) => values[key] = value;
-        public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteAll() => values.Clear();
 
         // Every saved key and value, for the host to print.
         public static IEnumerable<KeyValuePair<string, object>> All => values;

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): value types, assets and yield instructions, written for this project.
 using System.Collections;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -32,11 +31,6 @@ namespace UnityEngine
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
     }
 
     public struct Vector2
@@ -74,10 +68,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+        Escape = 27
     }
 
     public class Material : Object { }
@@ -114,7 +105,5 @@ namespace UnityEngine
     {
         internal SceneEntry scene;
         public bool allowSceneActivation { get; set; } = true;
-
-        public bool isDone { get; internal set; }
     }
 }
