@@ -7,19 +7,22 @@ public class ChangeAnimation : MonoBehaviour
 {
 	public void PlayTalkingAnimation()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToTalking");
-		GetComponent<Animator> ().SetBool ("isTalking", true);
+		Play ("Talking");
 	}
 
 	public void PlayTalking2Animation()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToTalking2");
-		GetComponent<Animator> ().SetBool ("isTalking2", true);
+		Play ("Talking2");
 	}
 
 	public void PlayIdleAnimation()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToIdle");
-		GetComponent<Animator> ().SetBool ("isIdle", true);
+		Play ("Idle");
+	}
+
+	void Play(string state)
+	{
+		GetComponent<Animator> ().SetTrigger ("MoveTo" + state);
+		GetComponent<Animator> ().SetBool ("is" + state, true);
 	}
 }

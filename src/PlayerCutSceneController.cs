@@ -1,37 +1,39 @@
 using UnityEngine;
 
 /// <summary>
-/// A cut-scene actor (the player model or a civilian): each action sets the actor's Animator.
+/// A cut-scene actor (the player model or a civilian): each action sets the actor's Animator, the
+/// way CutSceneController sets it ("MoveTo" trigger and "is" flag of the state).
 /// </summary>
 public class PlayerCutSceneController : MonoBehaviour
 {
 	public void PlayPointingAndRun()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToPointing");
-		GetComponent<Animator> ().SetBool ("isPointing", true);
+		Play ("Pointing");
 	}
 
 	public void Run()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToRun");
-		GetComponent<Animator> ().SetBool ("isRun", true);
+		Play ("Run");
 	}
 
 	public void Talking()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToTalking");
-		GetComponent<Animator> ().SetBool ("isTalking", true);
+		Play ("Talking");
 	}
 
 	public void Idle()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToIdle");
-		GetComponent<Animator> ().SetBool ("isIdle", true);
+		Play ("Idle");
 	}
 
 	public void JumpAndRun()
 	{
-		GetComponent<Animator> ().SetTrigger ("MoveToJump");
-		GetComponent<Animator> ().SetBool ("isJump", true);
+		Play ("Jump");
+	}
+
+	void Play(string state)
+	{
+		GetComponent<Animator> ().SetTrigger ("MoveTo" + state);
+		GetComponent<Animator> ().SetBool ("is" + state, true);
 	}
 }
