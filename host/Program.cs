@@ -98,15 +98,10 @@ public static class Program
 		{
 			found.Add (current.gameObject);
 		}
-		foreach (Transform child in Children (current))
+		foreach (Transform child in current)
 		{
 			Collect (child, currentPath + "/" + child.name, path, found);
 		}
-	}
-
-	static IEnumerable<Transform> Children(Transform parent)
-	{
-		return Enumerable.Range (0, parent.childCount).Select (parent.GetChild);
 	}
 
 	/// <summary>
@@ -188,7 +183,7 @@ public static class Program
 		}
 		Text text = current.GetComponent<Text> ();
 		Console.WriteLine (text != null && text.text != "" ? path + ": " + text.text : path);
-		foreach (Transform child in Children (current))
+		foreach (Transform child in current)
 		{
 			Print (child, path + "/" + child.name);
 		}
