@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -204,8 +204,7 @@ public static class Scenes
 		gameManager.FinalSpot = new GameObject[MyGlobalVariables.totalLevels];
 		for (int i = 0; i < MyGlobalVariables.totalLevels; i++)
 		{
-			GameObject start = Make ("Start" + i, startPositions, new Vector3 (0, 0, i * 100));
-			start.transform.eulerAngles = new Vector3 (0, 0, 0);
+			Make ("Start" + i, startPositions, new Vector3 (0, 0, i * 100));
 			Make ("Level" + i, levels, false);
 			if (MyGlobalVariables.enemyDeathArr [i] > 0)
 			{
@@ -469,7 +468,7 @@ public static class Scenes
 		boundary.gameManager = gameManager;
 		boundary.currentAlert = WarningAlert.AlertType.OutOfBoundary;
 		ActivateEnemy ambush = Trigger<ActivateEnemy> ("AmbushZone", level [4], new Vector3 (0, 0, 440));
-		ambush.enemies = new System.Collections.Generic.List<GameObject> { Zombie ("Runner", level [4], new Vector3 (0, 0, 445), false, false) };
+		ambush.enemies = new List<GameObject> { Zombie ("Runner", level [4], new Vector3 (0, 0, 445), false, false) };
 
 		// Level 5: timed, no intro; the river and the edge fail it.
 		Zombies (level [5], 6, true, 500);
