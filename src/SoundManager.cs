@@ -87,7 +87,6 @@ public class SoundManager : MonoBehaviour
 
 	void PlayEffect(AudioClip clip)
 	{
-		fxSource.volume = MyGlobalVariables.fxValue;
 		fxSource.clip = clip;
 		fxSource.Play ();
 	}
