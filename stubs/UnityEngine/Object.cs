@@ -191,6 +191,10 @@ namespace UnityEngine
 
         public void LookAt(Transform target)
         {
+            if (target == null)
+            {
+                return;
+            }
             Vector3 d = target.position - position;
             double yaw = Math.Atan2(d.x, d.z) * 180.0 / Math.PI;
             double pitch = -Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180.0 / Math.PI;
