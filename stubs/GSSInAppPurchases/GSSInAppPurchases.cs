@@ -28,5 +28,6 @@ public static class GSSInAppPurchases
 	public static void restorePurchases(IGSSInAppPurchases listener)
 	{
 		Debug.Log ("Billing: no purchases to restore");
+		listener.PurchaseCanceled (string.Empty);
 	}
 }
