@@ -181,6 +181,7 @@ public static class Scenes
 		player.AddComponent<BoxCollider> ();
 		gameManager.inputControlsHandler = player.AddComponent<InputControl> ();
 		FPSPlayer fpsPlayer = player.AddComponent<FPSPlayer> ();
+		fpsPlayer.uiHandler = ui;
 		gameManager.fpsPlayer = player;
 		GameObject camera = Make ("Camera", player, new Vector3 (0, 1.6f, 0));
 		camera.AddComponent<Camera> ();

@@ -1,5 +1,5 @@
-// Stand-in for the FPS kit's player (outside code that can't be had): hit points, the death event
-// and the crosshair state. No movement.
+// Stand-in for the FPS kit's player (outside code that can't be had): hit points shown on the HUD's
+// health bar, the death event and the crosshair state. No movement.
 using UnityEngine;
 
 public class FPSPlayer : MonoBehaviour
@@ -8,6 +8,7 @@ public class FPSPlayer : MonoBehaviour
 
 	public float hitPoints = 100;
 	public bool isEnemyCrossHair;
+	public UIHandler uiHandler;
 
 	public void ApplyDamage(float damage)
 	{
@@ -16,6 +17,7 @@ public class FPSPlayer : MonoBehaviour
 			return;
 		}
 		hitPoints -= damage;
+		uiHandler.UpdateHealthBar (hitPoints);
 		if (hitPoints <= 0 && OnPlayerDeath != null)
 		{
 			OnPlayerDeath ();

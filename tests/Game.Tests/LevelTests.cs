@@ -265,7 +265,7 @@ public class LevelTests : GameTest
 	{
 		MyGlobalVariables.isAnyWeaponUnlocked = true;
 		UIHandler ui = PlayLevel (6);
-		ui.UpdateHealthBar (35);
+		Run ("call Player ApplyDamage 65");
 		ui.UpdateBulletsInMagzine (12, 30);
 		Assert.Equal (0.35f, Get<Image> ("HealthBar").fillAmount);
 		Assert.Equal ("12/30", Text ("BulletCount"));
