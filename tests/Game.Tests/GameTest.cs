@@ -24,7 +24,6 @@ public abstract class GameTest : IDisposable
 		MyGlobalVariables.isAnyWeaponUnlocked = false;
 		MyGlobalVariables.fxValue = 1;
 		MyGlobalVariables.weaponUnlockedArr = new bool[] { true, true, false, false, false, false, false };
-		MyGlobalVariables.is3rdPesonArr = new bool[MyGlobalVariables.totalLevels];
 		GSSInAppPurchases.approve = false;
 		Scenes.Register ();
 	}

@@ -226,11 +226,13 @@ public class MissionTests : GameTest
 
 		ui.PauseButtonClicked ();
 		MyGlobalVariables.enemyDeathCount = 2;
+		ui.switchControls ();
 		ui.RestartButtonClicked ();
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal (2, MyGlobalVariables.sceneToLoad);
 		Assert.Equal (5, MyGlobalVariables.currentLevel);
 		Assert.Equal (0, MyGlobalVariables.enemyDeathCount);
+		Assert.False (MyGlobalVariables.Is3rdPerson ());
 		Assert.True (Active ("HUD/Loading"));
 		ui.HomeButtonClicked ();
 		Assert.Equal (1, MyGlobalVariables.sceneToLoad);
