@@ -39,11 +39,11 @@ public static class Program
 
 	public static void Execute(string line)
 	{
-		string[] words = line.Split (new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+		string[] words = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		switch (words [0])
 		{
 		case "call":
-			Call (Find (words [1]), words [2], words.Length > 3 ? words [3] : null);
+			Call (Find (words [1]), words [2], words.Skip (3).ToArray ());
 			break;
 		case "slide":
 			Slide (Find (words [1]), float.Parse (words [2], CultureInfo.InvariantCulture));
@@ -105,33 +105,32 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Calls the method on every behaviour of the object that has it, as a button would, or on the
-	/// GameObject itself where none has it.
+	/// Calls the method with as many parameters as there are arguments on every behaviour of the
+	/// object that has it, as a button would, or on the GameObject itself where none has it.
 	/// </summary>
-	public static void Call(GameObject target, string method, string arg)
+	public static void Call(GameObject target, string method, string[] args)
 	{
-		int count = arg == null ? 0 : 1;
 		bool called = false;
 		foreach (Component component in target.GetComponents<Component> ())
 		{
-			called |= Invoke (component, method, arg, count);
+			called |= Invoke (component, method, args);
 		}
-		if (!called && !Invoke (target, method, arg, count))
+		if (!called && !Invoke (target, method, args))
 		{
 			throw new ArgumentException (target.name + " has no " + method);
 		}
 	}
 
-	static bool Invoke(object target, string method, string arg, int count)
+	static bool Invoke(object target, string method, string[] args)
 	{
 		MethodInfo info = target.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public)
-			.FirstOrDefault (m => m.Name == method && m.GetParameters ().Length == count);
+			.FirstOrDefault (m => m.Name == method && m.GetParameters ().Length == args.Length);
 		if (info == null)
 		{
 			return false;
 		}
-		object[] args = count == 0 ? null : new[] { Convert.ChangeType (arg, info.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) };
-		info.Invoke (target, args);
+		ParameterInfo[] parameters = info.GetParameters ();
+		info.Invoke (target, args.Select ((arg, i) => Convert.ChangeType (arg, parameters [i].ParameterType, CultureInfo.InvariantCulture)).ToArray ());
 		return true;
 	}
 
@@ -149,11 +148,17 @@ public static class Program
 	}
 
 	/// <summary>
-	/// OTHER moves to OBJECT's position and its collider enters OBJECT's trigger.
+	/// OTHER moves to OBJECT's position and its collider enters OBJECT's trigger, where OBJECT is
+	/// active in the hierarchy and its collider is enabled, as the engine fires triggers.
 	/// </summary>
 	public static void Enter(GameObject target, GameObject other)
 	{
 		other.transform.position = target.transform.position;
+		Collider trigger = target.GetComponent<Collider> ();
+		if (!target.activeInHierarchy || trigger == null || !trigger.enabled)
+		{
+			return;
+		}
 		Collider collider = other.GetComponent<Collider> ();
 		foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour> ())
 		{
