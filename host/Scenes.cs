@@ -266,9 +266,9 @@ public static class Scenes
 		ui.extraControls = new GameObject[] { Make ("ExtraControl", controls) };
 		ui.fire1stPerson = MakeImage ("Fire", hud);
 		ui.healthFiller = MakeImage ("HealthBar", hud);
-		ui.criminalCountText = MakeText ("KillCount", hud);
+		ui.criminalCountText = MakeText ("KillCount", ui.fpControls [9]);
 		ui.bulletCountText = MakeText ("BulletCount", hud);
-		ui.timeText = MakeText ("Timer", hud);
+		ui.timeText = MakeText ("Timer", ui.fpControls [12]);
 		ui.warningBar = Make ("WarningBar", hud, false);
 		ui.warningBar.AddComponent<Animation> ();
 		ui.warningBar.AddComponent<Hide> ();
