@@ -441,6 +441,10 @@ public static class Scenes
 		hasFriends.friends = friends.transform;
 		hasFriends.friendsPos = friendsPos.transform;
 		Waves2 (level [2], gameManager, Zombies (level [2], 6, false, 200), 2, 200).enabled = false;
+		GameObject breakable = Make ("BreakableCivilian", level [2], new Vector3 (4, 0, 205));
+		breakable.layer = 13;
+		breakable.AddComponent<CapsuleCollider> ();
+		breakable.AddComponent<BreakableObject> ().isFriend = true;
 		FollowFriendController follow = Trigger<FollowFriendController> ("FollowZone", level [2], new Vector3 (0, 0, 205));
 		follow.uiHandler = gameManager.uiHandlerScript;
 		follow.friends = followers;
@@ -465,6 +469,9 @@ public static class Scenes
 		CutScene (gameManager, level [4], 4, fade, 0);
 		Waves (level [4], gameManager, Zombies (level [4], 10, false, 400), 2, 400);
 		Trigger<WarningAlert> ("ExplosiveAlert", level [4], new Vector3 (0, 0, 410)).gameManager = gameManager;
+		GameObject barrel = Make ("ExplosiveBarrel", level [4], new Vector3 (2, 0, 410));
+		barrel.AddComponent<BoxCollider> ();
+		barrel.AddComponent<ExplosiveObject> ().isRequiredEnemy = false;
 		WarningAlert boundary = Trigger<WarningAlert> ("BoundaryAlert", level [4], new Vector3 (10, 0, 410));
 		boundary.gameManager = gameManager;
 		boundary.currentAlert = WarningAlert.AlertType.OutOfBoundary;

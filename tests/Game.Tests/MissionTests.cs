@@ -129,7 +129,7 @@ public class MissionTests : GameTest
 	}
 
 	[Theory]
-	[InlineData (2, "call Levels/Level2/Civilians/GoodCivilian1 ApplyDamage 100", "You were not supposed to Kill the Civillions.")]
+	[InlineData (2, "call Levels/Level2/BreakableCivilian ApplyDamage 100", "You were not supposed to Kill the Civillions.")]
 	[InlineData (4, "call Player ApplyDamage 100", "You ran out of Health! Come Back and Try again.")]
 	[InlineData (5, "wait 91.1", "Times Up! Try to complete the task in the provided time.")]
 	[InlineData (1, "enter Levels/Level1/SightZone Player", "Oh! You've been caught.")]
