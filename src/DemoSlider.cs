@@ -15,4 +15,9 @@ public class DemoSlider : MonoBehaviour
         Debug.Log("DemoSlider onSliderValueChange " + value);
         sliderValueLabel.text = "" + value;
     }
+
+    void OnDestroy()
+    {
+        SliderController.onSliderValueChange -= sliderValueChange;
+    }
 }

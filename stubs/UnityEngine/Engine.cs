@@ -354,7 +354,11 @@ namespace UnityEngine
         {
             go.destroyed = true;
             foreach (Component c in go.components)
+            {
+                if (c is MonoBehaviour m && m.awoken)
+                    Call(m, "OnDestroy", false);
                 c.destroyed = true;
+            }
             foreach (Transform child in go.transform.children)
                 MarkDestroyed(child.go);
         }

@@ -370,5 +370,9 @@ public class LevelTests : GameTest
 
 		Run ("slide CustomSlider 0.5");
 		Assert.Equal ("0.5", Text ("SliderLabel"));
+
+		StartLevel (0);
+		string log = Output (() => Run ("slide CustomSlider 0.7"));
+		Assert.Single (log.Split ('\n'), line => line.StartsWith ("DemoSlider"));
 	}
 }
