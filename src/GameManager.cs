@@ -116,9 +116,9 @@ public class GameManager : MonoBehaviour
 
 	void LateUpdate()
 	{
-		// Within 5 units of the wave destination, the destination is cleared first so the next
-		// wave is triggered only once.
-		if (currentDestination != null)
+		// Within 5 units of the wave destination, once its wave is cleared, the destination is
+		// cleared first so the next wave is triggered only once.
+		if (currentDestination != null && !isEnemiesWaveReleased)
 		if (Vector3.Distance (fpsPlayer.transform.localPosition, currentDestination.localPosition) <= 5)
 		{
 			currentDestination = null;
