@@ -48,40 +48,34 @@ public class CutScene : MonoBehaviour {
 		}
 		
 		if(index == 0 && showText){
-			string s1 = "Good to see you all so early in the morning at the training course.";
 			showText = false;
 			armyCommanderAnimations.PlayTalkingAnimation();
-			str = s1;
+			str = "Good to see you all so early in the morning at the training course.";
 			printCo = StartCoroutine(StartTextAnimation());
 		}else if(index == 1 && showText){
 			showText = false;
 			armyCommanderAnimations.PlayTalking2Animation();
-			string s2 = "Welcome to the Survival Island.";
-			str = s2;
+			str = "Welcome to the Survival Island.";
 			printCo = StartCoroutine(StartTextAnimation());
 		}else if(index == 2 && showText){
 			showText = false;
 			armyCommanderAnimations.PlayTalkingAnimation();
-			string s3 = "For the next few days you will be going through different trainings and survival missions.";
-			str = s3;
+			str = "For the next few days you will be going through different trainings and survival missions.";
 			printCo = StartCoroutine(StartTextAnimation());
 		}else if(index == 3 && showText){
 			showText = false;
 			armyCommanderAnimations.PlayTalkingAnimation();
-			string s4 = "Be prepared to face the worst of the conditions and survive against all odds.";
-			str = s4;
+			str = "Be prepared to face the worst of the conditions and survive against all odds.";
 			printCo = StartCoroutine(StartTextAnimation());
 		}else if(index == 4 && showText){
 			showText = false;
 			armyCommanderAnimations.PlayTalkingAnimation();
-			string s5 = "The final survivalist will be acclaimed as the Real Army Commando.";
-			str = s5;
+			str = "The final survivalist will be acclaimed as the Real Army Commando.";
 			printCo = StartCoroutine(StartTextAnimation());
 		}else if(index == 5 && showText){
 			showText = false;
 			armyCommanderAnimations.PlayTalking2Animation();
-			string s6 = "Have I Made myself clear?";
-			str = s6;
+			str = "Have I Made myself clear?";
 			printCo = StartCoroutine(StartTextAnimation());
 		}else if(index == 6 && showText){
 			showText = false;
@@ -93,8 +87,7 @@ public class CutScene : MonoBehaviour {
 			showText = false;
 			dialogImage.sprite = sargent;
 			armyCommanderAnimations.PlayTalking2Animation();
-			string s7 = "Come'on! let's begin your first day at the training";
-			str = s7;
+			str = "Come'on! let's begin your first day at the training";
 			printCo = StartCoroutine(StartTextAnimation());
 		}else if(index == 8 && showText){
 			showText = false;
@@ -124,15 +117,13 @@ public class CutScene : MonoBehaviour {
 
 	public void YesSirDialog(){
 		armyCommanderAnimations.PlayIdleAnimation();
-		string s = "Yes Sir";
-		str = s;
+		str = "Yes Sir";
 		printCo = StartCoroutine(StartTextAnimation());
 	}
 
 	public void RogerDialog(){
 		armyCommanderAnimations.PlayIdleAnimation();
-		string s = "Roger!";
-		str = s;
+		str = "Roger!";
 		printCo = StartCoroutine(StartTextAnimation());
 		StartCoroutine(EnableMission());
 	}
