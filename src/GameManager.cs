@@ -139,8 +139,7 @@ public class GameManager : MonoBehaviour
 		RenderSettings.skybox = rainAndSnowMat;
 		// Ambient colour given in 0-255 channels scaled to Unity's 0-1 range, e.g. 129/255 is
 		// about 0.506.
-		var col = new Color(129f/255f, 120f/255f, 104f/255f);
-		RenderSettings.ambientLight = col;
+		RenderSettings.ambientLight = new Color(129f/255f, 120f/255f, 104f/255f);
 	}
 
 	/// <summary>
@@ -313,17 +312,15 @@ public class GameManager : MonoBehaviour
 	public string ToMinuteSeconds (float time)
 	{
 		// Formats seconds as "m : ss", e.g. 75.4 gives "1 : 15" and 65 gives "1 : 05".
-		int count1 = (int)(time / 60);
-		int count2 = (int)(time % 60);
-		if (count2 >= 10)
+		int minutes = (int)(time / 60);
+		int seconds = (int)(time % 60);
+		if (seconds >= 10)
 		{
-			string text = count1+ " : "+ count2;
-			return text;
+			return minutes+ " : "+ seconds;
 		}
 		else
 		{
-			string text = count1+ " : 0"+ count2;
-			return text;
+			return minutes+ " : 0"+ seconds;
 		}
 	}
 
