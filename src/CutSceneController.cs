@@ -106,7 +106,7 @@ public class CutSceneController : MonoBehaviour
         if (MyGlobalVariables.isCutSceneEnabled)
         {
             MyGlobalVariables.isCutSceneEnabled = false;
-            GameObject go = (GameObject)Instantiate(levelLoadFadeObj);
+            GameObject go = Instantiate(levelLoadFadeObj);
             go.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 2, true);
         }
         if (player != null)

@@ -15,9 +15,8 @@ public class DrownEffect : MonoBehaviour
             MyGlobalVariables.gameOverReason = "You were supposed to Complete the task without getting into the river";
             MyGlobalVariables.isLevelFailed = true;
             gameManager.LevelFailHandler();
-            // The cast requires levelLoadFadeObj to be a Transform reference; otherwise it throws.
-            Transform go = (Transform)Instantiate(gameManager.levelLoadFadeObj);
-            go.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 100, true);
+            Transform fade = Instantiate(gameManager.levelLoadFadeObj);
+            fade.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 100, true);
             gameManager.TurnOffRelatedController();
         }
             
