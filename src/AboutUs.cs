@@ -8,10 +8,6 @@ using System.Collections;
 public class AboutUs : MonoBehaviour {
 	public SoundManager soundManager;
 
-	public AboutUs ()
-	{
-	}
-
 	public void FB(){
 		soundManager.PlayButtonClickedSound ();
 		Application.OpenURL ("https://www.facebook.com/theselrobexstudios");
