@@ -25,7 +25,7 @@ public class CivillianController : MonoBehaviour {
 		// The same delay object is reused on every repeat. Sounds stop once the level fails or is
 		// paused.
 		yield return delay;
-		if(!MyGlobalVariables.isLevelFailed && !MyGlobalVariables.isLevelFailed && !MyGlobalVariables.isLevelPaused)		
+		if(!MyGlobalVariables.isLevelFailed && !MyGlobalVariables.isLevelPaused)		
 			StartCoroutine (PlaySoundEffect (delay));
 	}
 
