@@ -134,7 +134,6 @@ public class CutSceneController : MonoBehaviour
             if (carringObject.name.Contains("copter"))
             {
                 carringObject.parent.GetComponent<SWS.splineMove>().enabled = true;
-                gameManager.fpsPlayer.transform.localPosition = gameManager.fpsPlayer.transform.localPosition;
             }
             else
             {
