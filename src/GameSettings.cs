@@ -28,7 +28,7 @@ public class GameSettings : MonoBehaviour, IGSSInAppPurchases
 		soundSlider.value = soundManager.soundValue;
 	}
 
-	public void ValtavanButtonClicked()
+	public void CrossButtonClicked()
 	{
 		soundManager.PlayButtonClickedSound ();
 		gameObject.SetActive (false);

@@ -234,7 +234,7 @@ public class MenuTests : GameTest
 		Assert.Equal (1, Pref (MyGameConstants.removeAds));
 		Assert.DoesNotContain ("interstitial", Output (() => ConsoliGSSUtills.showAd (3)));
 
-		settings.ValtavanButtonClicked ();
+		settings.CrossButtonClicked ();
 		Assert.False (Active ("Settings"));
 		Run ("call Settings SetActive true");
 		Assert.False (Active ("RemoveAdsButton"));
